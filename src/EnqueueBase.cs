@@ -1,5 +1,6 @@
 using System;
 using RabbitMQ.Client;
+using RabbitMQ.Client.Content;
 using MessageQuque.Common;
 
 namespace MessageQuque
@@ -44,7 +45,7 @@ namespace MessageQuque
                 model.QueueDeclare(queueName, true, false, false, null);
 
                 //创建消息构建器；
-                global::RabbitMQ.Client.Content.IMapMessageBuilder builder = new global::RabbitMQ.Client.Content.MapMessageBuilder(model);
+                IMapMessageBuilder builder = new MapMessageBuilder(model);
 
                 //设置消息的头部和主体内容；
                 var headers = builder.Headers;
