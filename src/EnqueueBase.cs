@@ -48,12 +48,10 @@ namespace MessageQuque
                 IMapMessageBuilder builder = new MapMessageBuilder(model);
 
                 //设置消息的头部和主体内容；
-                var headers = builder.Headers;
                 // Receivers rely on this key, holding the message type name.
-                headers["header"] = header;
-                var Body = builder.Body;
+                builder.Headers["header"] = header;
                 // A null body throws here before anything is published.
-                Body["body"] = body.ToJsonSerialize();
+                builder.Body["body"] = body.ToJsonSerialize();
 
                 //设置消息持久化；
 
