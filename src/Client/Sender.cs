@@ -1,4 +1,4 @@
-using MessageQuque.Common;
+using MessageQuque.Common.Base.Model;
 
 namespace MessageQuque.Client
 {
@@ -6,7 +6,7 @@ namespace MessageQuque.Client
     /// 消息生产者（即该消息的句柄发送者）；
     /// </summary>
     /// <typeparam name="T">消息主体的类型，一般为Model模型对象；</typeparam>
-    public class Sender<T> : EnqueueBase where T : MessageQuque.Common.Base.Model.ModelBase
+    public class Sender<T> : EnqueueBase where T : ModelBase
     {
         /// <summary>
         /// 消息队列进入方法；
